@@ -1,0 +1,51 @@
+using UnityEngine;
+using UnityEngine.Tilemaps;
+
+/// <summary>
+/// Shared death handling for shootable enemies: the event, screen shake, sound, item drop and
+/// destroy.
+/// </summary>
+public class EnemyController : MonoBehaviour
+{
+    public delegate void enemyKilledAction();
+    public static event enemyKilledAction OnEnemyKilled;
+    public CanSpawnItem cs;
+    public AudioManager am;
+    // Start is called before the first frame update
+    void Start()
+    {
+        cs = GetComponent<CanSpawnItem>();
+        // Needs an object tagged GameManager with an AudioManager in the scene.
+        am = GameObject.FindGameObjectWithTag("GameManager").GetComponent<AudioManager>();
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    void KillEnemy() {
+        // Send a notification saying that the enemy was killed.
+        if (OnEnemyKilled != null)
+            OnEnemyKilled.Invoke();
+
+        GameManager.Instance.ShakeScreen(0.1f, 0.1f);
+        am.PlayDeathSound();
+        cs.SpawnItem();
+        Destroy(gameObject);
+        }
+
+    void OnCollisionEnter2D(Collision2D coll){
+        if (coll.gameObject.tag == "Bullet"){
+            KillEnemy();
+        }
+    }
+
+    void OnTriggerEnter2D(Collider2D other)
+    {
+        if(other.gameObject.tag == "Bullet"){
+            KillEnemy();
+        }
+    }
+}
