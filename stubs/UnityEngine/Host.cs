@@ -171,7 +171,8 @@ namespace UnityEngine
         {
             try
             {
-                routine.done = routine.done || !routine.routine.MoveNext();
+                // Stopped while it ran, it stays stopped.
+                routine.done = !routine.routine.MoveNext() || routine.done;
             }
             catch (Exception e)
             {

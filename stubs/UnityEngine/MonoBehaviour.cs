@@ -27,11 +27,13 @@ namespace UnityEngine
                 routine.done = true;
         }
 
-        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1);
+        public void Invoke(string methodName, float time) => Schedule(methodName, time, -1);
 
-        /// <summary>A negative repeatRate calls it once.</summary>
-        public void InvokeRepeating(string methodName, float time, float repeatRate) =>
-            Host.invokes.Add(new Host.Call { owner = this, name = methodName, at = Time.time + time, every = repeatRate });
+        public void InvokeRepeating(string methodName, float time, float repeatRate) => Schedule(methodName, time, repeatRate);
+
+        // A negative every calls it once.
+        void Schedule(string methodName, float time, float every) =>
+            Host.invokes.Add(new Host.Call { owner = this, name = methodName, at = Time.time + time, every = every });
 
         public void CancelInvoke(string methodName) =>
             Host.invokes.RemoveAll(call => call.owner == this && call.name == methodName);
