@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -60,7 +59,7 @@ namespace UnityEngine
         {
             frame++;
             Time.time = frame * Time.deltaTime;
-            foreach (var behaviour in Behaviours().Where(b => !b.started))
+            foreach (var behaviour in Behaviours().Where(b => !b.started && b.gameObject.activeSelf))
             {
                 behaviour.started = true;
                 Send(behaviour, "Start");
