@@ -139,8 +139,8 @@ namespace UnityEngine
                 for (int j = i + 1; j < colliders.Count; j++)
                 {
                     CircleCollider2D a = colliders[i], b = colliders[j];
-                    if (a.gameObject == b.gameObject || a.GetComponent<Rigidbody2D>() == null && b.GetComponent<Rigidbody2D>() == null
-                        || Vector2.Distance(a.transform.position, b.transform.position) >= a.WorldRadius + b.WorldRadius)
+                    if (a.gameObject == b.gameObject || Vector2.Distance(a.transform.position, b.transform.position) >= a.WorldRadius + b.WorldRadius
+                        || a.GetComponent<Rigidbody2D>() == null && b.GetComponent<Rigidbody2D>() == null)
                         continue;
                     now.Add((a, b));
                     if (touching.Contains((a, b)))
