@@ -171,7 +171,9 @@ public class BossController : MonoBehaviour
 
     // Moves towards the player
     IEnumerator Phase2Movement(){
-        rb.velocity = movement*phase2Speed*Time.deltaTime;
+        // The movement coroutines run every rendered frame, so speeds are scaled by the fixed
+        // step, as the other movers' are, rather than by the varying frame time.
+        rb.velocity = movement*phase2Speed*Time.fixedDeltaTime;
         yield return 0;
         phase2Move = StartCoroutine(Phase2Movement());
     }
@@ -179,16 +181,16 @@ public class BossController : MonoBehaviour
     // Moves in a square
     IEnumerator Phase3Movement(){
         if (transform.position.y >= height){
-            rb.velocity = (new Vector3(-width, 0, 0) - transform.position).normalized * phase3Speed * Time.deltaTime;
+            rb.velocity = (new Vector3(-width, 0, 0) - transform.position).normalized * phase3Speed * Time.fixedDeltaTime;
         }
         if (transform.position.x <= -width){
-            rb.velocity = (new Vector3(0, -height, 0) - transform.position).normalized * phase3Speed * Time.deltaTime;
+            rb.velocity = (new Vector3(0, -height, 0) - transform.position).normalized * phase3Speed * Time.fixedDeltaTime;
         }
         if (transform.position.y <= -height){
-            rb.velocity = (new Vector3(width, 0, 0) - transform.position).normalized * phase3Speed * Time.deltaTime;        
+            rb.velocity = (new Vector3(width, 0, 0) - transform.position).normalized * phase3Speed * Time.fixedDeltaTime;        
         }
         if (transform.position.x >= width){
-            rb.velocity = (new Vector3(0, height, 0) - transform.position).normalized * phase3Speed * Time.deltaTime;        
+            rb.velocity = (new Vector3(0, height, 0) - transform.position).normalized * phase3Speed * Time.fixedDeltaTime;        
         }
         yield return 0;
         phase3Move = StartCoroutine(Phase3Movement());
@@ -198,7 +200,7 @@ public class BossController : MonoBehaviour
     IEnumerator Phase4Movement(){
         // Picks a new random direction every 0.1 seconds; the magnitude is fixed after
         // normalizing.
-        rb.velocity = new Vector3(Random.Range(-width, width), Random.Range(-height, height)).normalized * phase4Speed * Time.deltaTime;
+        rb.velocity = new Vector3(Random.Range(-width, width), Random.Range(-height, height)).normalized * phase4Speed * Time.fixedDeltaTime;
             yield return new WaitForSeconds(0.1f);
         phase4Move = StartCoroutine(Phase4Movement());
     }

@@ -28,11 +28,11 @@ public class CameraController : MonoBehaviour
         
         // These constraints ensure the camera moves with the scene, and never leaves the scene view (Prevents people from seeing the void)
         transform.position = new Vector3(Mathf.Clamp(transform.position.x,
-                                                    -GameManager.LEVELWIDTH/2,
-                                                    GameManager.LEVELWIDTH/2),
+                                                    -GameManager.LEVELWIDTH/2+width,
+                                                    GameManager.LEVELWIDTH/2-width),
                                         Mathf.Clamp(transform.position.y,
-                                                    -GameManager.LEVELHEIGHT/2-20,
-                                                    GameManager.LEVELHEIGHT/2+20),
+                                                    -GameManager.LEVELHEIGHT/2+height,
+                                                    GameManager.LEVELHEIGHT/2-height),
                         -10);
     }
 }

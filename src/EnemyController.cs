@@ -11,6 +11,7 @@ public class EnemyController : MonoBehaviour
     public static event enemyKilledAction OnEnemyKilled;
     public CanSpawnItem cs;
     public AudioManager am;
+    private bool killed;
     // Start is called before the first frame update
     void Start()
     {
@@ -26,6 +27,12 @@ public class EnemyController : MonoBehaviour
     }
 
     void KillEnemy() {
+        // The destroy waits for the end of the frame, so a second bullet in the same step must
+        // not count the kill or drop an item again.
+        if (killed)
+            return;
+        killed = true;
+
         // Send a notification saying that the enemy was killed.
         if (OnEnemyKilled != null)
             OnEnemyKilled.Invoke();

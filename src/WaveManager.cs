@@ -200,7 +200,7 @@ public class WaveManager : MonoBehaviour
         Vector2 tempSpawnPosition = new Vector2(spawnAreaTarget.position.x, spawnAreaTarget.position.y) + (Random.insideUnitCircle.normalized * spawnDistance);
 
         if (tempSpawnPosition.x < GameManager.LEVELWIDTH / 2 && tempSpawnPosition.x > -GameManager.LEVELWIDTH / 2
-            && tempSpawnPosition.y < GameManager.LEVELHEIGHT && tempSpawnPosition.y > -GameManager.LEVELHEIGHT)
+            && tempSpawnPosition.y < GameManager.LEVELHEIGHT / 2 && tempSpawnPosition.y > -GameManager.LEVELHEIGHT / 2)
         {
             return tempSpawnPosition;
         }

@@ -24,6 +24,13 @@ public class EnemyTests
         Assert.NotEqual(Vector3.zero, Play.Camera.localPosition);
         Assert.True(GameObject.FindGameObjectWithTag("GameManager").GetComponent<AudioSource>().isPlaying);
         Assert.True(zombie.GetComponent<AudioSource>().isPlaying);
+
+        // Two bullets in one step still make one kill.
+        var second = Play.Spawn(Zombie, 4, 0);
+        Play.Shoot(second);
+        Play.Shoot(second);
+        runner.Step("");
+        Assert.Equal(1, Scenes.Waves.currentWaveEnemies);
     }
 
     [Fact]

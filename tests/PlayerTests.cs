@@ -99,11 +99,13 @@ public class PlayerTests
     public void TheCameraFollowsThePlayerInsideTheLevelAndAShakeReturnsIt()
     {
         var runner = Play.QuietLevel();
-        runner.Step("d 60");
+        runner.Step("d 10");
         Assert.InRange(Play.Camera.position.x, Position.x - 0.6f, Position.x);
 
+        // Held half a view inside the level's edges.
+        var view = UnityEngine.Camera.main;
         runner.Step("d 100");
-        Assert.Equal(GameManager.LEVELWIDTH / 2, Play.Camera.position.x, 3);
+        Assert.Equal(GameManager.LEVELWIDTH / 2 - view.orthographicSize * view.aspect, Play.Camera.position.x, 3);
 
         GameManager.Instance.ShakeScreen(0.1f, 0.1f);
         runner.Step("");
