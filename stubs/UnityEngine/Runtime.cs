@@ -7,8 +7,9 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float deltaTime => 0.02f;
         public static float fixedDeltaTime => 0.02f;
+        /// <summary>Each frame runs one fixed step.</summary>
+        public static float deltaTime => fixedDeltaTime;
         public static float time { get; internal set; }
     }
 
