@@ -207,8 +207,8 @@ public class BossController : MonoBehaviour
 
     // Spawns a zombie and a skeleton at random positions
     IEnumerator RandomSpawn(){
-        var z1 = (GameObject)Instantiate(zombie, new Vector3(Random.Range(-width, width), Random.Range(-height, height)), Quaternion.identity);
-        var s1 = (GameObject)Instantiate(skeleton, new Vector3(Random.Range(-width, width), Random.Range(-height, height)), Quaternion.identity);
+        var z1 = Instantiate(zombie, new Vector3(Random.Range(-width, width), Random.Range(-height, height)), Quaternion.identity);
+        var s1 = Instantiate(skeleton, new Vector3(Random.Range(-width, width), Random.Range(-height, height)), Quaternion.identity);
 
         // Spawned enemies read player each frame, so it has to be set before their first Update.
         z1.GetComponent<BasicEnemyController>().player = player;
@@ -223,8 +223,8 @@ public class BossController : MonoBehaviour
     /// and updates coroutineCrow.
     /// </summary>
     IEnumerator Crows(float spawnSpeed){
-        var bird1 = (GameObject)Instantiate(crow, transform.position - new Vector3(0.25f, 0, 0), Quaternion.identity);
-        var bird2 = (GameObject)Instantiate(crow, transform.position + new Vector3(0.25f, 0, 0), Quaternion.identity);
+        var bird1 = Instantiate(crow, transform.position - new Vector3(0.25f, 0, 0), Quaternion.identity);
+        var bird2 = Instantiate(crow, transform.position + new Vector3(0.25f, 0, 0), Quaternion.identity);
 
         bird1.GetComponent<BirdScript>().player = player;
         bird2.GetComponent<BirdScript>().player = player;
@@ -237,11 +237,11 @@ public class BossController : MonoBehaviour
     /// Four zombies, one unit from the boss on each axis.
     /// </summary>
     IEnumerator Zombies(float spawnSpeed){
-        var z1 = (GameObject)Instantiate(zombie, transform.position - new Vector3(1, 0, 0), Quaternion.identity);
-        var z2 = (GameObject)Instantiate(zombie, transform.position + new Vector3(1, 0, 0), Quaternion.identity);
+        var z1 = Instantiate(zombie, transform.position - new Vector3(1, 0, 0), Quaternion.identity);
+        var z2 = Instantiate(zombie, transform.position + new Vector3(1, 0, 0), Quaternion.identity);
 
-        var z3 = (GameObject)Instantiate(zombie, transform.position - new Vector3(0, 1, 0), Quaternion.identity);
-        var z4 = (GameObject)Instantiate(zombie, transform.position + new Vector3(0, 1, 0), Quaternion.identity);
+        var z3 = Instantiate(zombie, transform.position - new Vector3(0, 1, 0), Quaternion.identity);
+        var z4 = Instantiate(zombie, transform.position + new Vector3(0, 1, 0), Quaternion.identity);
 
         z1.GetComponent<BasicEnemyController>().player = player;
         z2.GetComponent<BasicEnemyController>().player = player;
@@ -256,10 +256,10 @@ public class BossController : MonoBehaviour
     /// Four skeletons on the diagonal corners, one unit from the boss.
     /// </summary>
     IEnumerator Skeletons(float spawnSpeed){
-        var s1 = (GameObject)Instantiate(skeleton, transform.position + new Vector3(1, 1, 0), Quaternion.identity);
-        var s2 = (GameObject)Instantiate(skeleton, transform.position + new Vector3(1, -1, 0), Quaternion.identity);
-        var s3 = (GameObject)Instantiate(skeleton, transform.position + new Vector3(-1, 1, 0), Quaternion.identity);
-        var s4 = (GameObject)Instantiate(skeleton, transform.position + new Vector3(-1, -1, 0), Quaternion.identity);
+        var s1 = Instantiate(skeleton, transform.position + new Vector3(1, 1, 0), Quaternion.identity);
+        var s2 = Instantiate(skeleton, transform.position + new Vector3(1, -1, 0), Quaternion.identity);
+        var s3 = Instantiate(skeleton, transform.position + new Vector3(-1, 1, 0), Quaternion.identity);
+        var s4 = Instantiate(skeleton, transform.position + new Vector3(-1, -1, 0), Quaternion.identity);
 
         s1.GetComponent<SkeletonScript>().player = player;
         s2.GetComponent<SkeletonScript>().player = player;

@@ -76,7 +76,7 @@ public class SkeletonScript : MonoBehaviour
             float angle = AngleBetweenTwoPoints(player.transform.position, transform.position);
             Quaternion rotation = Quaternion.Euler(new Vector3(0, 0, angle));
 
-            var c = (GameObject)Instantiate(projectile, transform.position, rotation);
+            var c = Instantiate(projectile, transform.position, rotation);
 
             // Speed is set once here and is not scaled by time.
             c.GetComponent<Rigidbody2D>().velocity = (player.transform.position - transform.position).normalized * projectileSpeed; // Constant velocity towards player;

@@ -76,21 +76,21 @@ public class WaveManager : MonoBehaviour
         if (randomNumber <= currentWaveBirdChance / 100f)
         {
             enemyJustSpawned = enemyToSpawn3;
-            GameObject enemy = Instantiate(enemyToSpawn3, DecideEnemySpawnPosition(), transform.rotation) as GameObject;
+            GameObject enemy = Instantiate(enemyToSpawn3, DecideEnemySpawnPosition(), transform.rotation);
             BirdScript script = enemy.GetComponent<BirdScript>();
             script.player = player;
         }
         else if (randomNumber <= currentWaveSkeletonChance / 100f)
         {
             enemyJustSpawned = enemyToSpawn2;
-            GameObject enemy = Instantiate(enemyToSpawn2, DecideEnemySpawnPosition(), transform.rotation) as GameObject;
+            GameObject enemy = Instantiate(enemyToSpawn2, DecideEnemySpawnPosition(), transform.rotation);
             SkeletonScript script = enemy.GetComponent<SkeletonScript>();
             script.player = player;
         }
         else
         {
             enemyJustSpawned = enemyToSpawn1;
-            GameObject enemy = Instantiate(enemyToSpawn1, DecideEnemySpawnPosition(), transform.rotation) as GameObject;
+            GameObject enemy = Instantiate(enemyToSpawn1, DecideEnemySpawnPosition(), transform.rotation);
             BasicEnemyController script = enemy.GetComponent<BasicEnemyController>();
             script.player = player;
         }
