@@ -51,8 +51,7 @@ public class InputManager : MonoBehaviour
     Vector3 GetMousePosition()
     {
         // With z 0 and an orthographic camera this gives the world x and y under the cursor.
-        Vector3 mousePosition = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
-        return mousePosition;
+        return Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0));
     }
 
 }
