@@ -23,7 +23,7 @@ public class WeaponController : MonoBehaviour
     public GameObject rifle;
     public GameObject shotgun;
 
-    // Gun script for calling Fire() in Gun.cs
+    // Gun script for calling TryFire() in Gun.cs
     private Gun pistolGunScript;
     private Gun rifleGunScript;
     private Gun shotgunGunScript;
